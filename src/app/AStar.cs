@@ -118,8 +118,10 @@ public class AStar {
             }
             // The parent walk builds goal-first, so reverse it to start-first order.
             list.Reverse ();
+            return true;
         }
-        return true;
+        // No path: the goal is walled off or the start cell is disabled.
+        return false;
     }
     /// <summary>
     /// Closes the node, opens its neighbours, then recurses on the lowest-score open node. Returns

@@ -83,7 +83,12 @@ namespace app {
 			}
 			using(FileStream sourceStream = new FileStream(path, FileMode.Open, FileAccess.Read)) {
 				using(var decStream = new CryptoStream(sourceStream, des.CreateDecryptor(data, vec), CryptoStreamMode.Read)) {
-					decStream.Read(buffer, 0, bufferLength);
+					// Read may return less than asked, so it is called until the buffer is full or
+					// the stream ends.
+					int read = 0, n;
+					while(read < bufferLength && (n = decStream.Read(buffer, read, bufferLength - read)) > 0) {
+						read += n;
+					}
 				}
 			}
 			initialized = true;

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Threading;
 using app;
 using Xunit;
 
@@ -32,5 +33,40 @@ public class SaveTests : IDisposable {
         var loaded = new Data { bytes = new byte[32] };
         Assert.True(new Save(path, 32).load(loaded));
         Assert.Equal(data(32, 1).bytes, loaded.bytes);
+    }
+
+    [Fact]
+    public void anAsynchronousSaveIsSwappedInOnceWritten() {
+        var save = new Save(path, 16, true);
+        Assert.True(save.save(false, data(16, 7), 1));
+        Assert.True(SpinWait.SpinUntil(() => { save.swap(); return File.Exists(path); }, 5000));
+        var loaded = new Data();
+        Assert.True(new Save(path, 16).load(loaded));
+        Assert.Equal(data(16, 7).bytes, loaded.bytes);
+    }
+
+    [Fact]
+    public void aMissingFileOrAnOverflowStopsLoading() {
+        var save = new Save(path, 16);
+        Assert.False(save.load(new Data()));
+        Assert.False(save.save(true, data(17, 0), 0));
+        Assert.True(save.fatalError);
+        Assert.False(save.save(true, data(4, 0), 0));
+        Assert.False(File.Exists(path + "_tmp"));
+        File.WriteAllBytes(path, new byte[24]);
+        Assert.False(save.load(new Data()));
+    }
+
+    [Fact]
+    public void recoveryCopiesTheTempFileAndDeleteRemovesBoth() {
+        var save = new Save(path, 16);
+        Assert.False(save.recovery());
+        save.save(true, data(16, 3), 0);
+        Assert.True(save.recovery());
+        var loaded = new Data();
+        Assert.True(new Save(path, 16).load(loaded));
+        Assert.Equal(data(16, 3).bytes, loaded.bytes);
+        save.delete();
+        Assert.False(File.Exists(path) || File.Exists(path + "_tmp"));
     }
 }

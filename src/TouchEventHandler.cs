@@ -29,6 +29,7 @@ public class TouchEventHandler : app.Singleton<TouchEventHandler>
 
     public void clear()
     {
+        _isDragging = false;
         onEndDrag();
     }
     private void Update()
@@ -76,8 +77,8 @@ public class TouchEventHandler : app.Singleton<TouchEventHandler>
             if (firstTouch)
             {
                 // Start touches must lie left of half the screen width (integer division): width
-                // 1080 gives x below 540.
-                if (tuch.position.x >= Screen.width / 2 || tapWorldPoint2D.y >= Screen.height * 6 / 10) continue;
+                // 1080 gives x below 540, and below 60% of its height.
+                if (tuch.position.x >= Screen.width / 2 || tuch.position.y >= Screen.height * 6 / 10) continue;
                 {
                     tapWorldPoint2D = tuch.position;
                     match = true;
@@ -86,9 +87,9 @@ public class TouchEventHandler : app.Singleton<TouchEventHandler>
             }
             else
             {
-                // rawPosition is where that touch first landed; it must lie within a third of the
-                // width (360 at width 1080).
-                var dist = (tuch.rawPosition - _beforeTapWorldPoint2D).magnitude;
+                // The touch must lie within a third of the width (360 at width 1080) of the last
+                // point.
+                var dist = (tuch.position - _beforeTapWorldPoint2D).magnitude;
                 if (dist > Screen.width / 3) continue;
                 {
                     tapWorldPoint2D = tuch.position;

@@ -1,5 +1,6 @@
 // Stand-in for DOTween (DG.Tweening): the global time scale and tweens whose Complete() fires
-// onComplete. Nothing is animated.
+// onComplete and then kills the tween, as DOTween's default auto-kill does, and whose Kill() stops
+// them unfinished. Nothing is animated.
 namespace DG.Tweening
 {
     public delegate void TweenCallback();
@@ -13,14 +14,22 @@ namespace DG.Tweening
     {
         public TweenCallback onComplete;
         private bool completed;
+        private bool killed;
 
-        /// <summary>Sends the tween to its end and fires onComplete, once.</summary>
+        /// <summary>Sends the tween to its end and fires onComplete, once, unless it was killed.</summary>
         public void Complete()
         {
-            if (completed) return;
+            if (completed || killed) return;
             completed = true;
             onComplete?.Invoke();
+            killed = true;
         }
+
+        public void Kill() => killed = true;
+
+        public bool IsActive() => !killed;
+
+        public bool IsComplete() => completed;
     }
 
     public class Tweener : Tween { }

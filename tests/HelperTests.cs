@@ -46,6 +46,8 @@ public class HelperTests : SceneTest {
     public void bitsAreTestedSetAndShifted() {
         Assert.True(5.bit(2));
         Assert.False(5.bit(1));
+        Assert.True(4.bitEq(2));
+        Assert.False(5.bitEq(1));
         Assert.Equal(7, 5.bitOn(1));
         Assert.Equal(8, 3.shift());
     }

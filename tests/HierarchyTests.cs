@@ -69,7 +69,10 @@ public class HierarchyTests : SceneTest {
     [Fact]
     public void aSingletonKeepsItsFirstInstance() {
         var first = new GameObject("First").AddComponent<TouchEventHandler>();
-        new GameObject("Second").AddComponent<TouchEventHandler>();
+        var second = new GameObject("Second").AddComponent<TouchEventHandler>();
+        Assert.Same(first, TouchEventHandler.Instance);
+        Object.Destroy(second.gameObject);
+        Engine.RunFrame(Frame30);
         Assert.Same(first, TouchEventHandler.Instance);
     }
 }
@@ -85,5 +88,17 @@ public class TweenWaitTests : SceneTest {
         Assert.False(waiting.IsCompleted);
         Engine.RunFrame(Frame30);
         Assert.True(waiting.IsCompleted);
+    }
+
+    [Fact]
+    public void waitingOnAKilledOrFinishedTweenEnds() {
+        var killed = new Tweener();
+        var waiting = killed.wait().GetAwaiter();
+        killed.Kill();
+        Engine.RunFrame(Frame30);
+        Assert.True(waiting.IsCompleted);
+        var finished = new Tweener();
+        finished.Complete();
+        Assert.True(finished.wait().GetAwaiter().IsCompleted);
     }
 }

@@ -21,30 +21,44 @@ public class TouchTests : SceneTest {
         Engine.RunFrame(Frame30);
         Assert.True(handler.IsDragging);
         Assert.False(handler.isMask);
-        touch((400, 500, 100, 300));
+        touch((300, 400, 100, 300));
         Engine.RunFrame(Frame30);
         touch();
         Engine.RunFrame(Frame30);
-        Assert.Equal(new[] { "begin (100.0, 300.0)", "drag (400.0, 500.0)", "end" }, events);
+        Assert.Equal(new[] { "begin (100.0, 300.0)", "drag (300.0, 400.0)", "end" }, events);
         Assert.False(handler.IsDragging);
         handler.clear();
         Assert.Equal("end", events[3]);
     }
 
     [Fact]
-    public void aFirstTouchOutsideTheLowerLeftBeginsNothing() {
+    public void onlyATouchInTheLowerLeftBeginsADrag() {
         touch((540, 300, 540, 300));
         Engine.RunFrame(Frame30);
         touch((100, 1152, 100, 1152));
         Engine.RunFrame(Frame30);
         Assert.Empty(events);
+        touch((100, 1152, 100, 1152), (100, 300, 100, 300));
+        Engine.RunFrame(Frame30);
+        Assert.Equal(new[] { "begin (100.0, 300.0)" }, events);
     }
 
     [Fact]
-    public void aTouchThatLandedMoreThanAThirdOfTheWidthAwayEndsTheDrag() {
+    public void aDragFollowsItsFingerFarFromWhereItLandedAndEndsOnAJumpOfMoreThanAThirdOfTheWidth() {
+        foreach (var x in new[] { 100, 300, 500, 700, 1061 }) {
+            touch((x, 300, 100, 300));
+            Engine.RunFrame(Frame30);
+        }
+        Assert.Equal(new[] { "begin (100.0, 300.0)", "drag (300.0, 300.0)", "drag (500.0, 300.0)", "drag (700.0, 300.0)", "end" }, events);
+    }
+
+    [Fact]
+    public void clearingADragEndsItOnce() {
         touch((100, 300, 100, 300));
         Engine.RunFrame(Frame30);
-        touch((100, 300, 461, 300));
+        handler.clear();
+        Assert.False(handler.IsDragging);
+        touch();
         Engine.RunFrame(Frame30);
         Assert.Equal(new[] { "begin (100.0, 300.0)", "end" }, events);
     }

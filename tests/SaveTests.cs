@@ -46,7 +46,8 @@ public class SaveTests : IDisposable {
     }
 
     [Fact]
-    public void aMissingFileOrAnOverflowStopsLoading() {
+    public void aMissingFileAFailedWriteOrAnOverflowIsRefused() {
+        Assert.False(new Save(Path.Combine(path, "missing"), 16).save(true, data(16, 0), 0));
         var save = new Save(path, 16);
         Assert.False(save.load(new Data()));
         Assert.False(save.save(true, data(17, 0), 0));
@@ -55,6 +56,17 @@ public class SaveTests : IDisposable {
         Assert.False(File.Exists(path + "_tmp"));
         File.WriteAllBytes(path, new byte[24]);
         Assert.False(save.load(new Data()));
+    }
+
+    [Fact]
+    public void deletingDuringACancellableSaveLeavesLaterSavesWorking() {
+        // The cancellation lands only when it comes before the write starts, so it is tried often.
+        for (int i = 0; i < 30; i++) {
+            var save = new Save(path, 1 << 16, true);
+            Assert.True(save.save(false, data(1 << 16, 0), 1));
+            save.delete();
+            Assert.True(SpinWait.SpinUntil(() => save.save(true, data(16, 0), 0), 5000));
+        }
     }
 
     [Fact]

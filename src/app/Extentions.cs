@@ -98,7 +98,8 @@ namespace app
     public static class DOTweenExtensions
     {
         /// <summary>
-        /// Finishes only after onComplete fires, checking once per frame.
+        /// Finishes only after onComplete fires, or once the tween is killed or complete, checking
+        /// once per frame.
         /// </summary>
         public static async UniTask wait(this Tweener tweener)
         {
@@ -107,7 +108,7 @@ namespace app
             {
                 result = true;
             };
-            while (!result)
+            while (!result && tweener.IsActive() && !tweener.IsComplete())
             {
                 await UniTask.DelayFrame(1);
             }

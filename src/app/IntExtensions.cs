@@ -30,7 +30,7 @@ public static class IntExtensions  {
 		return (i & (int)(1 << b)) != 0;
 	}
 	public static bool bitEq(this int i,int b){
-		return (i & (int)(1 << b)) == b;
+		return (i & (int)(1 << b)) == (int)(1 << b);
 	}
 	//2^iを返す関数
 	//0 -> 1, 1 -> 2, 2 -> 4 と増える

@@ -51,8 +51,12 @@ namespace app {
 			if(!isLocked) {
 				isLocked = true;
 				Debug.Log("データの上書きを開始します." + path_tmp + "|" + buffer.Length);
+				// copyTmp turns true only when this write finishes, so a failed write copies nothing.
+				copyTmp = false;
 				writeImmediate();
-				swapCore();
+				if(copyTmp) {
+					swapCore();
+				}
 				isLocked = false;
 			} else {
 				Debug.Log("ファイルがロックされています");
@@ -132,8 +136,8 @@ namespace app {
 
 		/// <summary>
 		/// Returns false without writing while a fatal error is recorded or another write holds the
-		/// lock. A serialization failure sets fatalError, which blocks every later save and load on
-		/// this instance.
+		/// lock, and false when an immediate write fails. A serialization failure sets fatalError,
+		/// which blocks every later save and load on this instance.
 		/// </summary>
 		public bool save(bool immediate, SaveData saveData, int saveOption) {
 			if(fatalError) {
@@ -159,6 +163,8 @@ namespace app {
 			if(immediate) {
 				writeImmediate();
 				isLocked = false;
+				// A failed write is recorded in fatalError and reported here.
+				return !fatalError;
 			} else {
 				Debug.Log("非同期書き込みを開始します" + Time.frameCount + " " + saveOption);
 				if(isCancellable) {
@@ -208,6 +214,8 @@ namespace app {
 					}
 				}
 				copyTmp = true;
+			} catch(System.OperationCanceledException) {
+				// delete() cancelled the save; finally removes the files, and it is no fatal error.
 			} catch(System.Exception e) {
 				fatalErrorOccurred("データの非同期保存に失敗しました\n" + e);
 			} finally {

@@ -11,7 +11,10 @@ namespace app {
 		}
 
 		private void OnDestroy() {
-			Instance = null;
+			// Only the registered instance clears Instance; a destroyed duplicate leaves it.
+			if(Instance == this) {
+				Instance = null;
+			}
 		}
 	}
 }

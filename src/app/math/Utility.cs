@@ -38,14 +38,14 @@ namespace app.math {
 
 			var v0 = new Vector2(pos.x - pos_old.x, pos.y - pos_old.y);
 			var v1 = new Vector2(pos_new.x - pos_old.x, pos_new.y - pos_old.y);
-			// pos must lie within 60° of the move direction as seen from both ends; otherwise the
-			// result is false.
-			if(Vector2.Dot(v0.normalized, v1.normalized) < 0.5f) {
+			// pos must lie within 90° of the move direction as seen from both ends, so that it faces
+			// the move itself; otherwise the result is false.
+			if(Vector2.Dot(v0.normalized, v1.normalized) < 0f) {
 				return false;
 			}
 
 			var v3 = new Vector2(pos.x - pos_new.x, pos.y - pos_new.y);
-			if(Vector2.Dot(v3.normalized,-v1.normalized) < 0.5f) {
+			if(Vector2.Dot(v3.normalized,-v1.normalized) < 0f) {
 				return false;
 			}
 

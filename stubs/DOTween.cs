@@ -19,7 +19,7 @@ namespace DG.Tweening
         /// <summary>Sends the tween to its end and fires onComplete, once, unless it was killed.</summary>
         public void Complete()
         {
-            if (completed || killed) return;
+            if (killed) return;
             completed = true;
             onComplete?.Invoke();
             killed = true;

@@ -9,14 +9,14 @@ namespace app
         //定数　ブロックの大きさ
         public const int BlockSize = 32;
         public const int BlockSizeH = BlockSize / 2;
-        public const float BlockSizeF = (float)BlockSize;
+        public const float BlockSizeF = BlockSize;
         /// <summary>
         /// Squared distance of 1.5 blocks (1.5 squared is 2.25), so 32 * 32 * 2.25 = 2304.0;
         /// compare against squared distances to skip a square root.
         /// </summary>
         public const float BlockSizeFSQ1_5 = BlockSize * BlockSize * 2.25f;
         public const float BlockSizeFSQ = BlockSize * BlockSize;
-        public const float BlockSizeHF = (float)BlockSize / 2.0f;
+        public const float BlockSizeHF = BlockSize / 2.0f;
         /// <summary>
         /// Squared half block: 16.0 * 16.0 = 256.0.
         /// </summary>
@@ -27,20 +27,20 @@ namespace app
         //定数　部屋関係
         public const int RoomNum = 13;          //部屋数
         public const int RoomSize = 6;          //部屋の縦横マス数
-        public const float RoomSizeF = (float)RoomSize;
+        public const float RoomSizeF = RoomSize;
         public const int RoomMargin = 2;        //部屋同士の間に空けるマス
-        public const float RoomMarginF = (float)RoomMargin;
+        public const float RoomMarginF = RoomMargin;
         /// <summary>
         /// Kept as a literal, so it must be changed by hand to stay equal to RoomSize + RoomMargin
         /// * 2 (6 + 2 + 2 = 10).
         /// </summary>
         public const int RoomSizeMargin = 10;                  //部屋の縦横マス数＋部屋間のマス
-        public const float RoomSizeMarginF = (float)RoomSizeMargin;
+        public const float RoomSizeMarginF = RoomSizeMargin;
         /// <summary>
         /// Pixel pitch between room origins: 10 * 32 = 320.
         /// </summary>
         public const int RoomBlockSizeMargin = RoomSizeMargin * BlockSize;      //部屋間のピクセル数
-        public const float RoomBlockSizeMarginF = (float)RoomBlockSizeMargin;
+        public const float RoomBlockSizeMarginF = RoomBlockSizeMargin;
         //定数　部屋関係
 
 

@@ -27,10 +27,10 @@ public static class IntExtensions  {
 	/// </summary>
 	public static bool bit(this int i,int b){
 		// C# uses only the low 5 bits of the shift count, so b = 32 tests bit 0.
-		return (i & (int)(1 << b)) != 0;
+		return (i & (1 << b)) != 0;
 	}
 	public static bool bitEq(this int i,int b){
-		return (i & (int)(1 << b)) == (int)(1 << b);
+		return (i & (1 << b)) == (1 << b);
 	}
 	//2^iを返す関数
 	//0 -> 1, 1 -> 2, 2 -> 4 と増える

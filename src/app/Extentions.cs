@@ -54,8 +54,8 @@ namespace app
         /// <summary>
         /// One block is 32 units, so 3.block() gives 96.
         /// </summary>
-        public static float block(this float f) { return f * 32; }
-        public static float block(this int i) { return i * 32f; }
+        public static float block(this float f) { return f * GameDef.BlockSize; }
+        public static float block(this int i) { return i * GameDef.BlockSizeF; }
     }
     public static class ObjectExtentions
     {

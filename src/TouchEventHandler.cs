@@ -73,14 +73,14 @@ public class TouchEventHandler : app.Singleton<TouchEventHandler>
         bool match = false;
         for (int k = 0; k < Input.touchCount; ++k)
         {
-            var tuch = Input.GetTouch(k);
+            var touch = Input.GetTouch(k);
             if (firstTouch)
             {
                 // Start touches must lie left of half the screen width (integer division): width
                 // 1080 gives x below 540, and below 60% of its height.
-                if (tuch.position.x >= Screen.width / 2 || tuch.position.y >= Screen.height * 6 / 10) continue;
+                if (touch.position.x >= Screen.width / 2 || touch.position.y >= Screen.height * 6 / 10) continue;
                 {
-                    tapWorldPoint2D = tuch.position;
+                    tapWorldPoint2D = touch.position;
                     match = true;
                     break;
                 }
@@ -89,10 +89,10 @@ public class TouchEventHandler : app.Singleton<TouchEventHandler>
             {
                 // The touch must lie within a third of the width (360 at width 1080) of the last
                 // point.
-                var dist = (tuch.position - _beforeTapWorldPoint2D).magnitude;
+                var dist = (touch.position - _beforeTapWorldPoint2D).magnitude;
                 if (dist > Screen.width / 3) continue;
                 {
-                    tapWorldPoint2D = tuch.position;
+                    tapWorldPoint2D = touch.position;
                     match = true;
                     break;
                 }

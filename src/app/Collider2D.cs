@@ -30,11 +30,11 @@ public struct Capsule2D {
 	/// </summary>
 	[SerializeField]
 	public bool isSphere;
-	public Capsule2D(Vector2 _p0,Vector2 _p1,float _radius,bool _isSPhere){
+	public Capsule2D(Vector2 _p0,Vector2 _p1,float _radius,bool _isSphere){
 		p0 = _p0;
 		p1 = _p1;
 		radius = _radius;
-		isSphere = _isSPhere;
+		isSphere = _isSphere;
 	}
 	public bool intersect(Sphere2D s){
 		if (isSphere) {

@@ -27,12 +27,12 @@ namespace app.math {
 		/// at pos, using X and Y only.
 		/// </summary>
 		public static bool passXY(Vector3 pos, float radiusS, Vector3 pos_old, Vector3 pos_new, float radiusC) {
-			var rr = radiusS+radiusC;	
-			var rrr = rr.sq();	
-			if(pos.lengthXYSq(pos_old) <= rrr)	{
+			var radiusSum = radiusS+radiusC;	
+			var radiusSumSq = radiusSum.sq();	
+			if(pos.lengthXYSq(pos_old) <= radiusSumSq)	{
 				return true;
 			}
-			if(pos.lengthXYSq(pos_new) <= rrr)	{
+			if(pos.lengthXYSq(pos_new) <= radiusSumSq)	{
 				return true;
 			}	
 
@@ -52,12 +52,12 @@ namespace app.math {
 			// |cross|/length is the distance from pos to the move line. For example, a move of
 			// (4,0) with offset (2,1) gives 4/4 = 1.
 			var c = cross(v1,v0).abs();
-			var vv = v1.magnitude;
+			var moveLength = v1.magnitude;
 			// A zero-length move returns false here, since both endpoints were already tested.
-			if(vv <= Mathf.Epsilon)	{
+			if(moveLength <= Mathf.Epsilon)	{
 				return false;
 			}
-			if(c/vv <= rr) {
+			if(c/moveLength <= radiusSum) {
 				return true;
 			}
 			return false;
